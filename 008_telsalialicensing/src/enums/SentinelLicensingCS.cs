@@ -174,6 +174,10 @@ namespace telsalia.licensing.enums
         /// Custom string for per-station uniqueness.
         /// </summary>
         ExtendedCustom = 0x400,    // 1024, hexidecimal padded: 0x0400
+        /// <summary>
+        /// All of the above
+        /// </summary>
+        ALL = ID_PROM | IPAddress | DiskID | HostName | EthernetAddress | ComputerIDKey | HardDiskSerial | CPUInfoString | UUID | StandardCustom | ExtendedCustom,
     }
 
     /// <summary>
@@ -334,6 +338,9 @@ namespace telsalia.licensing.enums
         /// </summary>    
         [XmlEnum("2")]
         TCS_EXHAUSTED = 2,
+        NotYetBegun = TCS_NOT_YET_BEGUN,
+        StillLeft = TCS_STILL_LEFT,
+        Exhausted = TCS_EXHAUSTED,
     }
 
     /// <summary>
