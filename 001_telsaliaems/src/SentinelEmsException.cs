@@ -10,9 +10,10 @@ namespace telsalia.ems
     public class SentinelEmsException : Exception
     {
         /// <summary>
-        /// Success means the error came from the server's answer and not from the network.
+        /// EmsRestApiClientError means the error came from the server's answer; any other value is
+        /// the WebExceptionStatus of the network error.
         /// </summary>
-        public WebExceptionStatus StatusCode { get; private set; }
+        public EmsStatusCode StatusCode { get; private set; }
         /// <summary>
         /// 0 when the exception wraps a WebException.
         /// </summary>
@@ -40,7 +41,7 @@ namespace telsalia.ems
         public SentinelEmsException(string message, Exception innerException, WebExceptionStatus statusCode, int errorCode)
             : base(message, innerException)
         {
-            StatusCode = statusCode;
+            StatusCode = (EmsStatusCode)statusCode;
             ErrorCode = errorCode;
         }
     }

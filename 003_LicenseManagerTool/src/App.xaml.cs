@@ -1,6 +1,7 @@
 using System.Windows;
 using Livet;
 using LicenseManagerTool.Models;
+using LicenseManagerTool.Models.Enums;
 
 namespace LicenseManagerTool
 {
@@ -25,7 +26,7 @@ namespace LicenseManagerTool
 
             // Runs only after settings are initialized; exit code 2 marks a missing license
             // manager.
-            if ( AppSetting.Instance.LicenseManagerStatus == LicenseManagerStatusId.NotFound) {
+            if ( AppSetting.Instance.LicenseManagerStatus == ServiceStatus.NotFound) {
                 MessageBox.Show(LicenseManagerTool.Properties.Resources.LicenseManagerNotFound, LicenseManagerTool.Properties.Resources.MainWindowTitle, MessageBoxButton.OK, MessageBoxImage.Error);
                 Shutdown(2);
                 return;

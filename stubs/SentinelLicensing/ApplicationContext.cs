@@ -28,8 +28,9 @@ namespace com.fenrotia.licensing
         {
             var server = _contactServer;
             if (string.IsNullOrEmpty(server) || server == "no-net" || server == "localhost" ||
-                server == "127.0.0.1" || server == "::1" ||
-                string.Equals(server, Dns.GetHostName(), StringComparison.OrdinalIgnoreCase))
+                string.Equals(server, Dns.GetHostName(), StringComparison.OrdinalIgnoreCase) ||
+                (IPAddress.TryParse(server, out var address) &&
+                 (IPAddress.IsLoopback(address) || Array.IndexOf(Dns.GetHostAddresses(Dns.GetHostName()), address) >= 0)))
             {
                 return;
             }

@@ -16,6 +16,7 @@ namespace telsalia.ems.data
         /// The message of SentinelEmsException comes from this property.
         /// </summary>
         [XmlElement(ElementName = "description")]
+        [JsonPropertyName("description")]
         public string Description { get; set; } = string.Empty;
         [XmlElement(ElementName = "developerMessage")]
         public string DeveloperMessage { get; set; } = string.Empty;

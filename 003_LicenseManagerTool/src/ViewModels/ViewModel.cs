@@ -9,7 +9,11 @@ using Livet.Messaging.IO;
 
 // ReSharper disable InheritdocConsiderUsage
 
+#if LICENSE_SETTING_TOOL
+namespace LicenseSettingTool.ViewModels
+#else
 namespace LicenseManagerTool.ViewModels
+#endif
 {
     /// <summary>
     /// Base view model for the wizard. It adds cached commands, expression-based property change
@@ -45,6 +49,11 @@ namespace LicenseManagerTool.ViewModels
             public ICommand ByAction(Action<object> execute)
             {
                 return GetCommand<Action<object>, object>(execute, _ => true, CreateCommand);
+            }
+
+            public ICommand ByAction<T>(Action<T> execute)
+            {
+                return GetCommand<Action<T>, object>(execute, _ => true, e => new ActionCommand(parameter => e.Invoke((T)parameter)));
             }
 
             public ICommand ByAction(Action execute, Func<bool> canExecute)

@@ -52,7 +52,7 @@ namespace LicenseManagerTool.ViewModels
         {
             get
             {
-                if(this.ActivationFinishMessage == ActivationFinishMessage.Default)
+                if(this.ActivationFinishMessage == ActivationFinishMessage.ActivationResultMessage)
                     return Visibility.Visible;
                 else
                     return Visibility.Hidden;
@@ -140,7 +140,7 @@ namespace LicenseManagerTool.ViewModels
                     string featureName = licenseStateInfo.FeatureID;
                     try
                     {
-                        FeatureInfo info = await Task.Run(() =>
+                        var info = await Task.Run(() =>
                         {
                             return LicensingManager.Instance.GetFeatureInfo(featureName, "");
                         });

@@ -1,14 +1,24 @@
 using System.Text;
 using System.Windows;
 using System.Windows.Input;
+#if LICENSE_SETTING_TOOL
+using LicenseSettingTool.Models;
+using LicenseSettingTool.Properties;
+using DeploymentType = LicenseSettingTool.Models.EDeploymentType;
+#else
 using LicenseManagerTool.Models;
 using LicenseManagerTool.Models.Enums;
 using LicenseManagerTool.Properties;
+#endif
 using Livet.Messaging;
 using Livet.Messaging.Windows;
 
 
+#if LICENSE_SETTING_TOOL
+namespace LicenseSettingTool.ViewModels
+#else
 namespace LicenseManagerTool.ViewModels
+#endif
 {
     /// <summary>
     /// Edits a clone of the activation setting, so Cancel leaves the stored setting unchanged.

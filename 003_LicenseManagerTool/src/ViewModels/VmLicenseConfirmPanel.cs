@@ -1,3 +1,4 @@
+using gs.util;
 using LicenseManagerTool.Models;
 using LicenseManagerTool.Models.Enums;
 using LicenseManagerTool.Models.SentinelEMS;
@@ -434,7 +435,7 @@ namespace LicenseManagerTool.ViewModels
             }
 
             // Install処理に分岐
-            if (ActivationMode == ActivationMode.Install)
+            if (ActivationMode == ActivationMode.Activation)
             {
                 // Install Sentinel Cloud Prep Guiサービス起動
                 IsSCPServiceWaiting = true;

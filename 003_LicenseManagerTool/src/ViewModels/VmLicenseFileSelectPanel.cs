@@ -38,7 +38,7 @@ namespace LicenseManagerTool.ViewModels
                 // オフラインの場合は以下の場合のみ「戻る」 動作を有効にする
                 else
                 {
-                    // Standalone only: Back is allowed while no license of any product is
+                    // OnPremise only: Back is allowed while no license of any product is
                     // Activated, trial or not; one activated license locks the user on this step.
                     if (!AppSetting.Instance.ProductLicenseInfoList.SelectMany(p => p.LicenseStateInfoList).Any(l => l.LicenseState == ELicenseState.Activated))
                     {
@@ -73,9 +73,9 @@ namespace LicenseManagerTool.ViewModels
         private void Back()
         {
             // オフライン以外の場合は、LockCodeOutputPanel バックアップライセンス用画面に遷移する。
-            if(AppSetting.Instance.DeploymentType != DeploymentType.Standalone)
+            if(AppSetting.Instance.DeploymentType != DeploymentType.OnPremise)
             {
-                // Every non-Standalone type returns to the lock code step; Back is only enabled
+                // Every non-OnPremise type returns to the lock code step; Back is only enabled
                 // here for NotSet, since Cloud disables it.
                 SetPrevContent(ActivationContentID.LockCodeOutputPanel);
                 return;

@@ -182,7 +182,7 @@ namespace LicenseManagerTool.ViewModels
         private async void Revocation()
         {
             // オフラインの場合
-            if (AppSetting.Instance.DeploymentType == DeploymentType.Standalone)
+            if (AppSetting.Instance.DeploymentType == DeploymentType.OnPremise)
             {
                 // ライセンスが有効な場合はオフライン返却処理をする
                 if (AppSetting.Instance.ProductLicenseInfoList.Any(p => p.LicenseState == ELicenseState.Activated))

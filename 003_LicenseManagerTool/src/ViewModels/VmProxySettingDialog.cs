@@ -1,5 +1,10 @@
+#if LICENSE_SETTING_TOOL
+using LicenseSettingTool.Models;
+using LicenseSettingTool.Properties;
+#else
 using LicenseManagerTool.Models;
 using LicenseManagerTool.Properties;
+#endif
 using NAZCA5.License.Models;
 using NAZCA5.License.Models.Enums;
 using Livet.Messaging.Windows;
@@ -7,7 +12,11 @@ using System.Text;
 using System.Windows;
 using System.Windows.Input;
 
+#if LICENSE_SETTING_TOOL
+namespace LicenseSettingTool.ViewModels
+#else
 namespace LicenseManagerTool.ViewModels
+#endif
 {
     /// <summary>
     /// プロキシ設定ダイアログのコンテキストを保持するViewModelです。

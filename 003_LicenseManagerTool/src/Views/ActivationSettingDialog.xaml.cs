@@ -1,4 +1,8 @@
+#if LICENSE_SETTING_TOOL
+namespace LicenseSettingTool.Views
+#else
 namespace LicenseManagerTool.Views
+#endif
 {
     using System.Windows;
 

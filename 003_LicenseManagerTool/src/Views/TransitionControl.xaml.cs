@@ -1,4 +1,8 @@
+#if LICENSE_SETTING_TOOL
+using TransitionDirection = LicenseSettingTool.Models.ETransitionDirection;
+#else
 using LicenseManagerTool.Models.Enums;
+#endif
 using System;
 using System.Windows;
 using System.Windows.Controls;

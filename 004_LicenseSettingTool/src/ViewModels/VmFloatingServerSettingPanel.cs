@@ -161,13 +161,13 @@ namespace LicenseSettingTool.ViewModels
                 this.ShowInformationDialog(caption, title, MessageBoxImage.Stop);
                 return false;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 this.IsWaiting = false;
                 String title = Resources.ActivationDialogTitle;
                 // Errors that are not licensing errors have no status code, so -1 is shown in its
-                // place and no error message argument is supplied.
-                String caption = String.Format(Resources.CommunicationTestFailed, -1);
+                // place, with the exception message as the detail.
+                String caption = String.Format(Resources.CommunicationTestFailed, -1, ex.Message);
                 this.ShowInformationDialog(caption, title, MessageBoxImage.Stop);
                 return false;
             }
@@ -251,10 +251,10 @@ namespace LicenseSettingTool.ViewModels
                 String caption = String.Format(Resources.CommunicationTestFailed, statusCode, ErrorCodeToErrorMessageConverter.GetLicenseErrorMessage(statusCode));
                 this.ShowInformationDialog(caption, title, MessageBoxImage.Stop);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 String title = Resources.ActivationDialogTitle;
-                String caption = String.Format(Resources.CommunicationTestFailed, -1);
+                String caption = String.Format(Resources.CommunicationTestFailed, -1, ex.Message);
                 this.ShowInformationDialog(caption, title, MessageBoxImage.Stop);
             }
 

@@ -507,9 +507,10 @@ namespace LicenseSettingTool.ViewModels {
     }
 
     private bool SaveAuthenticationConfig(IEnumerable<ProductLicenseInfo> productLicenseInfoList) {
-      // Both setup paths write the same config: server-based with this fixed manager address.
+      // Both setup paths use this fixed manager address. On-premise (also trial) writes the
+      // standalone type that offline revocation collects; cloud writes server-based.
       var authenticationConfig = new AuthenticationConfig() {
-        LicenseType    = ELicenseType.ServerBased,
+        LicenseType    = (EDeploymentType.Cloud == this.DeploymentType) ? ELicenseType.ServerBased : ELicenseType.Standalone,
         ManagerAddress = "no-net"
       };
       var authenticationConfigPath = Path.Combine(productLicenseInfoList.ElementAt(0).InstallDirectory, productLicenseInfoList.ElementAt(0).InstallLocation, AppSetting.AuthenticationConfigName);

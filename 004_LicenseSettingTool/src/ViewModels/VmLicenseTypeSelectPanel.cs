@@ -60,12 +60,15 @@ namespace LicenseSettingTool.ViewModels
 
         private void Next()
         {
-            // Only Floating and Commuter advance. Any other type leaves the panel unchanged.
+            // Floating goes to the server setting; the per-machine types (the dialog's default
+            // Subscription or Perpetual, and Commuter) go on to the license itself.
             switch (LicenseType)
             {
                 case ELicenseType.Floating:
                     SetNextContent(EActivationContentID.FloatingServerSettingPanel);
                     break;
+                case ELicenseType.Subscription:
+                case ELicenseType.Perpetual:
                 case ELicenseType.Commuter:
                     {
                         // With no deployment type recorded yet, the user must choose one first.

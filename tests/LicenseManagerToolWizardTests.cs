@@ -1,0 +1,127 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using gs.util;
+using LicenseManagerTool.Models;
+using NAZCA5.License.Models;
+using NAZCA5.License.Models.Enums;
+using Xunit;
+
+namespace LicenseTools.Tests
+{
+    /// <summary>
+    /// 003: the Models that the activation and revocation wizards and the expired-licence removal
+    /// call, against the licensing-runtime and decoder stand-ins. Tests that reach the
+    /// LicensingManager singleton share its collection so that they never run at once.
+    /// </summary>
+    [Collection("LicensingManager.Instance")]
+    public class LicenseManagerToolWizardTests : IDisposable
+    {
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "LicenseManagerToolWizardTests_" + Guid.NewGuid().ToString("N"));
+
+        public LicenseManagerToolWizardTests()
+        {
+            Directory.CreateDirectory(_root);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(_root, true);
+        }
+
+        [Fact]
+        public void EnumerateLicenseStateInfoFromFile_DecoderRefusesEveryLine_YieldsNothing()
+        {
+            var path = Path.Combine(_root, "license.txt");
+            File.WriteAllLines(path, new[] { "ABCD|EFGH|IJKL", "", "MNOP|QRST|UVWX" });
+
+            Assert.Empty(SentinelLicgenParserUtil.EnumerateLicenseStateInfoFromFile(path).ToList());
+        }
+
+        [Fact]
+        public void EnumerateLicenseStateInfoFromFile_MissingFile_ThrowsWhileEnumerating()
+        {
+            var licenses = SentinelLicgenParserUtil.EnumerateLicenseStateInfoFromFile(Path.Combine(_root, "missing.txt"));
+
+            Assert.Throws<FileNotFoundException>(() => licenses.ToList());
+        }
+
+        [Fact]
+        public void GetLockCode_OfThisMachinesManager_ReturnsItsHostNameLockCode()
+        {
+            Assert.Matches("^8-[0-9A-F]{8}$", SentinelLicenseUtil.GetLockCode("localhost"));
+        }
+
+        [Fact]
+        public void GetLockCode_ManagerNotAnswering_ReturnsEmpty()
+        {
+            Assert.Equal(string.Empty, SentinelLicenseUtil.GetLockCode("manager.invalid"));
+        }
+
+        [Fact]
+        public void SCPConfiguration_WrittenForCloudActivation_IsReadBack()
+        {
+            var path = Path.Combine(_root, "scp.xml");
+            var customer = new Customer { ID = "EID-0001" };
+            customer.ProductKeys.AddRange(new[] { "PK-1", "PK-2" }.Select(pk => new ProductKey { PKID = pk }));
+            var activationSetting = new ActivationSetting
+            {
+                FingerprintFriendlyName = "server-01",
+                LoggingSetting = new LoggingSetting { Logging = ELogging.ON, LogLevel = ELogLevel.Debug },
+            };
+            var scpConfig = new SCPConfiguration
+            {
+                YPSaddress = (XmlString)("https://" + "yps.example" + "/YPServer/"),
+                FingerprintFriendlyName = activationSetting.FingerprintFriendlyNameXml,
+                ProxySettings = new ProxySetting { ProxyMode = EProxyMode.USE, ProxyHost = "proxy.example", ProxyPort = 3128 },
+                LoggingSettings = activationSetting.LoggingSetting,
+            };
+            scpConfig.CustomerList.Add(customer);
+            scpConfig.Save(path);
+
+            var loaded = SCPConfiguration.Load(path);
+
+            Assert.Equal("https://yps.example/YPServer/", (string)loaded.YPSaddress);
+            Assert.Equal("server-01", (string)loaded.FingerprintFriendlyName);
+            Assert.Equal("proxy.example", loaded.ProxySettings.ProxyHost);
+            Assert.Equal(3128, loaded.ProxySettings.ProxyPort);
+            Assert.Equal(ELogLevel.Debug, loaded.LoggingSettings.LogLevel);
+            Assert.Equal("EID-0001", loaded.CustomerList.Single().ID);
+            Assert.Equal(new[] { "PK-1", "PK-2" }, loaded.CustomerList.Single().ProductKeys.Select(k => k.PKID));
+        }
+
+        [Fact]
+        public async Task RevokeAsync_ManagerRefusesThePermissionTicket_WritesNoRevocationTicket()
+        {
+            var permissionTicket = Path.Combine(_root, "pt01.xml");
+            var revocationTicket = Path.Combine(_root, "Revoke_pt01");
+            File.WriteAllBytes(permissionTicket, new byte[] { 1, 2, 3 });
+
+            var e = await Assert.ThrowsAsync<telsalia.licensing.LicensingException>(
+                () => SentinelLicenseUtil.RevokeAsync(permissionTicket, revocationTicket, "localhost"));
+
+            Assert.Equal(210018, e.Status);
+            Assert.False(File.Exists(revocationTicket));
+        }
+
+        [Fact]
+        public async Task UninstallExpiredLicenseAsync_ManagerHoldsNoSuchLicense_ThrowsItsStatus()
+        {
+            Assert.True(AppSetting.Instance.Initialize());
+            var expired = new LicenseStateInfo(new FeatureInfo { FeatureID = "N5CAD" }) { FeatureVersion = "5.0", Quantity = 1, ExpiryTime = DateTime.Now.AddDays(-1) };
+            var product = new ProductLicenseInfo(new ProductInfo { ProductName = "CAD" }) { LicenseStateInfoList = { expired } };
+            AppSetting.Instance.ProductLicenseInfoList.Add(product);
+            try
+            {
+                var e = await Assert.ThrowsAsync<telsalia.licensing.LicensingException>(SentinelLicenseUtil.UninstallExpiredLicenseAsync);
+
+                Assert.Equal(210133, e.Status);
+            }
+            finally
+            {
+                AppSetting.Instance.ProductLicenseInfoList.Remove(product);
+            }
+        }
+    }
+}
