@@ -3,11 +3,14 @@ using System.Net;
 namespace telsalia.ems
 {
     /// <summary>
-    /// Status of a SentinelEmsException: the WebExceptionStatus of a network error, or
-    /// EmsRestApiClientError when the server answered with an error response.
+    /// Values of SentinelEmsException.StatusCode.
     /// </summary>
-    public enum EmsStatusCode
+    public static class EmsStatusCode
     {
-        EmsRestApiClientError = WebExceptionStatus.Success,
+        /// <summary>
+        /// The server answered with an error response; any other value is the WebExceptionStatus
+        /// of a network error.
+        /// </summary>
+        public const WebExceptionStatus EmsRestApiClientError = WebExceptionStatus.Success;
     }
 }

@@ -10,10 +10,9 @@ namespace telsalia.ems
     public class SentinelEmsException : Exception
     {
         /// <summary>
-        /// EmsRestApiClientError means the error came from the server's answer; any other value is
-        /// the WebExceptionStatus of the network error.
+        /// Success means the error came from the server's answer and not from the network.
         /// </summary>
-        public EmsStatusCode StatusCode { get; private set; }
+        public WebExceptionStatus StatusCode { get; private set; }
         /// <summary>
         /// 0 when the exception wraps a WebException.
         /// </summary>
@@ -41,7 +40,7 @@ namespace telsalia.ems
         public SentinelEmsException(string message, Exception innerException, WebExceptionStatus statusCode, int errorCode)
             : base(message, innerException)
         {
-            StatusCode = (EmsStatusCode)statusCode;
+            StatusCode = statusCode;
             ErrorCode = errorCode;
         }
     }

@@ -36,20 +36,12 @@ namespace com.fenrotia.licensing
     /// </summary>
     public static class LicensingAPI
     {
-        /// <summary>
-        /// The licence file named by the last configure (config_lservrc_file); null after cleanup.
-        /// The stand-in never reads it: it holds no licence whatever the file holds.
-        /// </summary>
-        internal static string LicenseFile { get; private set; }
-
         public static void configure(Attribute attribute)
         {
-            LicenseFile = attribute.Get("config_lservrc_file");
         }
 
         public static void cleanup()
         {
-            LicenseFile = null;
         }
     }
 

@@ -114,6 +114,9 @@ namespace LicenseSettingTool.Models
                         if (File.Exists(licenseFilePath))
                         {
                             licenseStateInfoList = SentinelLicgenParserUtil.EnumerateLicenseStateInfoFromFile(licenseFilePath).ToList();
+                            // 設定の機能IDには "Trial-" が付かないので、外してから機能名を引く
+                            licenseStateInfoList.ForEach(l => l.FeatureName = ProductInfoList.SelectMany(p => p.Features)
+                                .FirstOrDefault(f => f.FeatureID == l.FeatureID.Replace("Trial-", ""))?.FeatureName ?? string.Empty);
                         }
                         // クラウドは SCP ファイル、オンプレミスはライセンスファイルが認証設定と並んでいる
                         if (hasConfig && File.Exists(Path.Combine(productDirectory, SCPFileName)))

@@ -12,7 +12,7 @@ using Livet.Messaging.IO;
 namespace LicenseSettingTool.ViewModels
 {
     /// <summary>
-    /// First offline page. It saves a revocation request text for the ready entitlements and opens
+    /// First offline page. It saves a revocation request text for the in-use entitlements and opens
     /// it.
     /// </summary>
     internal class VmRevocationRequestPanel : VmRevocationContentPanel
@@ -22,14 +22,14 @@ namespace LicenseSettingTool.ViewModels
         }
 
         /// <summary>
-        /// Joins the distinct IDs of products with a ready license (the ones to revoke) with ", ",
-        /// for example "E1, E2". Returns an empty string if there are none.
+        /// Joins the distinct IDs of in-use products with ", ", for example "E1, E2". Returns an
+        /// empty string if there are none.
         /// </summary>
         private string GetEntitlementIDs()
         {
             StringBuilder message = new StringBuilder();
             bool first = true;
-            foreach (var entitlementID in AppSetting.Instance.ProductLicenseInfoList.Where(p => p.LicenseState == NAZCA5.License.Models.Enums.ELicenseState.Ready).Select(p => p.EntitlementID).Distinct())
+            foreach (var entitlementID in AppSetting.Instance.ProductLicenseInfoList.Where(p => p.LicenseState == NAZCA5.License.Models.Enums.ELicenseState.InUse).Select(p => p.EntitlementID).Distinct())
             {
                 if (first)
                     first = false;

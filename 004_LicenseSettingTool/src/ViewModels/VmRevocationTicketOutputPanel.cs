@@ -117,11 +117,10 @@ namespace LicenseSettingTool.ViewModels
             StringBuilder sb = new StringBuilder();
             bool isFirst = true;
 
-            // The products still Ready in the settings read before revocation are the ones revoked,
-            // as in the request. Duplicate IDs are removed so each appears once; with none, an
-            // empty string is inserted into the message.
+            // Only licenses in the Renew state are listed, and duplicate IDs are removed so each
+            // appears once; with none, an empty string is inserted into the message.
             var entitlementIDs = AppSetting.Instance.ProductLicenseInfoList
-                .Where(p => p.LicenseState == NAZCA5.License.Models.Enums.ELicenseState.Ready)
+                .Where(p => p.LicenseState == NAZCA5.License.Models.Enums.ELicenseState.Renew)
                 .Select(p => p.EntitlementID)
                 .Distinct();
 

@@ -14,6 +14,8 @@ namespace NAZCA5.License.Models.Enums
         /// </summary>
         Activated = 1,
         Ready = Activated,
+        InUse = Activated,
+        Renew = Activated,
         /// <summary>
         /// Not yet begun.
         /// </summary>
@@ -27,7 +29,5 @@ namespace NAZCA5.License.Models.Enums
         ContainsError = Error,
         EnterpriseLicense = 5,
         Suspended = 6,
-        InUse = 7,
-        Renew = 8,
     }
 }

@@ -27,17 +27,8 @@ namespace telsalia.licensing.data
         [XmlElement("isStandalone")]
         public EIsStandalone IsStandalone { get; set; } = EIsStandalone.IS_NETWORK_LICENSE;
 
-        [XmlElement("isNodeLocked")]
-        public EIsNodeLocked IsNodeLocked { get; set; } = EIsNodeLocked.INL_UNLOCKED;
-
-        [XmlElement("isCommuter")]
-        public EIsCommuter IsCommuter { get; set; } = EIsCommuter.IC_DENY;
-
         [XmlElement("licSource")]
         public ELicSource LicSource { get; set; } = ELicSource.LS_NOT_CLOUD_LEASE;
-
-        [XmlElement("cloudUsageFlag")]
-        public ECloudUsageFlag CloudUsageFlag { get; set; } = ECloudUsageFlag.CUF_NOT_GENERATED;
 
         /// <summary>
         /// Total number of licenses of the feature.
