@@ -49,18 +49,34 @@ namespace LicenseTools.Tests
 
             var scpFilePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, AppSetting.Instance.SCPFileName);
             var scp = new SCPConfiguration();
-            scp.CustomerList.Add(new Customer { ID = "EID-0001" });
+            scp.CustomerList.Add(new Customer { ID = "CUSTOMER-01" });
             scp.Save(scpFilePath);
             try
             {
                 await AppSetting.Instance.UpdateStatusAsync();
                 Assert.Equal(DeploymentType.Cloud, AppSetting.Instance.DeploymentType);
+                Assert.Equal("-", AppSetting.Instance.EntitlementID);
+
+                // The eId kept by a cloud activation, not the SCP file's customer ID
+                AppSetting.Instance.SaveEntitlementID("EID-0001");
+                Assert.True(AppSetting.Instance.Initialize());
                 Assert.Equal("EID-0001", AppSetting.Instance.EntitlementID);
             }
             finally
             {
                 File.Delete(scpFilePath);
             }
+        }
+
+        [Fact]
+        public async Task UpdateStatusAsync_StartedTogether_BothFinish()
+        {
+            Assert.True(AppSetting.Instance.Initialize());
+            for (int i = 0; i < 100; i++)
+            {
+                await Task.WhenAll(AppSetting.Instance.UpdateStatusAsync(), AppSetting.Instance.UpdateStatusAsync());
+            }
+            Assert.Equal(Dns.GetHostName(), AppSetting.Instance.ManagerHostName);
         }
 
         [Fact]

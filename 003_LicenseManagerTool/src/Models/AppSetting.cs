@@ -11,6 +11,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.ServiceProcess;
 using System.Text.Json;
 using System.Threading.Tasks;
@@ -130,6 +131,8 @@ namespace LicenseManagerTool.Models
             return Task.Run(UpdateStatus);
         }
 
+        // 同時に呼ばれても、ライセンスマネージャーへの接続は一度に一つ
+        [MethodImpl(MethodImplOptions.Synchronized)]
         private void UpdateStatus()
         {
             // ライセンスマネージャーがなければ NotFound、あれば実行中のサービスの組み合わせ
@@ -173,11 +176,11 @@ namespace LicenseManagerTool.Models
             ManagerVersion = version;
             ProductLicenseInfoList = productLicenseInfoList;
 
-            // SCP ファイルがあればクラウド(その顧客IDがエンタイトルメントID)、ライセンスがあればオンプレミス
+            // SCP ファイルがあればクラウド(エンタイトルメントIDはアクティベーションで保存したもの)、ライセンスがあればオンプレミス
             var scpFilePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, SCPFileName);
             var isCloud = File.Exists(scpFilePath);
             DeploymentType = isCloud ? DeploymentType.Cloud : productLicenseInfoList.Any() ? DeploymentType.OnPremise : DeploymentType.NotSet;
-            EntitlementID = (isCloud ? SCPConfiguration.Load(scpFilePath).CustomerList.Select(c => c.ID).FirstOrDefault(id => !string.IsNullOrEmpty(id)) : null) ?? "-";
+            EntitlementID = isCloud && Setting("EntitlementID") != string.Empty ? Setting("EntitlementID") : "-";
 
             RaisePropertyChanged(() => LicenseManagerStatus, () => SCLAddOnStatus, () => ManagerHostName, () => ManagerAddress, () => ManagerVersion,
                 () => ProductLicenseInfoList, () => DeploymentType, () => EntitlementID);
@@ -338,6 +341,14 @@ namespace LicenseManagerTool.Models
         public void ClearSuspendedFlag()
         {
             Save("IsSuspended", bool.FalseString);
+        }
+
+        /// <summary>
+        /// クラウドのアクティベーションに成功したエンタイトルメントIDを保存する
+        /// </summary>
+        public void SaveEntitlementID(string entitlementID)
+        {
+            Save("EntitlementID", entitlementID);
         }
 
         public void SaveProxySetting()

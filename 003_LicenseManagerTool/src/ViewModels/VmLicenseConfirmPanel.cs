@@ -588,6 +588,7 @@ namespace LicenseManagerTool.ViewModels
                         IsWaiting = false;
                         return;
                     }
+                    AppSetting.Instance.SaveEntitlementID(EntitlementID);
                     break;
             }
 

@@ -70,22 +70,6 @@ namespace LicenseManagerTool.ViewModels
             _owner = owner;
         }
 
-        public virtual void Initialize()
-        {
-        }
-
-        public virtual void Start()
-        {
-        }
-
-        public virtual void End()
-        {
-        }
-
-        public virtual void Interrupt()
-        {
-        }
-
         /// <summary>
         /// 有効なライセンスのエンタイトルメントID（重複なし、", " 区切り）を書式に当てはめた文面を
         /// UTF-16 でファイルに書き出し、既定のアプリで開きます。

@@ -54,7 +54,22 @@ namespace LicenseManagerTool.ViewModels
             }
         }
 
-        public bool IsCancelEnabled => Content.IsCancelEnabled;
+        private bool _isPlaybackComp = true;
+        public bool IsPlaybackComp
+        {
+            get => _isPlaybackComp;
+            set
+            {
+                if (_isPlaybackComp == value) return;
+                _isPlaybackComp = value;
+                RaisePropertyChanged(() => IsPlaybackComp, () => IsCancelEnabled);
+            }
+        }
+
+        /// <summary>
+        /// ページの遷移中と、取り消しを止めるページでは取り消しできません。
+        /// </summary>
+        public bool IsCancelEnabled => IsPlaybackComp && Content.IsCancelEnabled;
 
         private int _errorCode;
         public int ErrorCode
@@ -86,19 +101,16 @@ namespace LicenseManagerTool.ViewModels
         {
             var result = ShowConfirmationDialog(Resources.RevocationCancelConfirmationMessage, Resources.RevocationDialogTitle, MessageBoxImage.Question);
             if (result != true) return;
-            Content.Interrupt();
             CanClose = true;
             DispatcherHelper.UIDispatcher.BeginInvoke(new System.Action(Close));
         }
 
         public void SetContent(RevocationContentID id, TransitionDirection direction = TransitionDirection.ToLeft, bool doInitialize = true)
         {
-            Content.End();
+            // 遷移が終わるまで IsPlaybackComp は false(ビューが true に戻す)
+            IsPlaybackComp = false;
             TransitionDirection = direction;
-            var content = _contents[id];
-            if (doInitialize) content.Initialize();
-            Content = content;
-            Content.Start();
+            Content = _contents[id];
 
             // 完了ページと失敗ページだけは確認なしで閉じられます。
             CanClose = id == RevocationContentID.RevocationFinishPanel || id == RevocationContentID.RevocationFailedPanel;
@@ -111,7 +123,6 @@ namespace LicenseManagerTool.ViewModels
 
         public void ForceClose()
         {
-            Content.Interrupt();
             CanClose = true;
             Close();
         }
