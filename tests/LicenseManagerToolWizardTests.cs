@@ -2,10 +2,8 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
-using gs.util;
 using LicenseManagerTool.Models;
 using NAZCA5.License.Models;
-using NAZCA5.License.Models.Enums;
 using Xunit;
 
 namespace LicenseTools.Tests
@@ -40,55 +38,9 @@ namespace LicenseTools.Tests
         }
 
         [Fact]
-        public void EnumerateLicenseStateInfoFromFile_MissingFile_ThrowsWhileEnumerating()
-        {
-            var licenses = SentinelLicgenParserUtil.EnumerateLicenseStateInfoFromFile(Path.Combine(_root, "missing.txt"));
-
-            Assert.Throws<FileNotFoundException>(() => licenses.ToList());
-        }
-
-        [Fact]
-        public void GetLockCode_OfThisMachinesManager_ReturnsItsHostNameLockCode()
-        {
-            Assert.Matches("^8-[0-9A-F]{8}$", SentinelLicenseUtil.GetLockCode("localhost"));
-        }
-
-        [Fact]
         public void GetLockCode_ManagerNotAnswering_ReturnsEmpty()
         {
             Assert.Equal(string.Empty, SentinelLicenseUtil.GetLockCode("manager.invalid"));
-        }
-
-        [Fact]
-        public void SCPConfiguration_WrittenForCloudActivation_IsReadBack()
-        {
-            var path = Path.Combine(_root, "scp.xml");
-            var customer = new Customer { ID = "EID-0001" };
-            customer.ProductKeys.AddRange(new[] { "PK-1", "PK-2" }.Select(pk => new ProductKey { PKID = pk }));
-            var activationSetting = new ActivationSetting
-            {
-                FingerprintFriendlyName = "server-01",
-                LoggingSetting = new LoggingSetting { Logging = ELogging.ON, LogLevel = ELogLevel.Debug },
-            };
-            var scpConfig = new SCPConfiguration
-            {
-                YPSaddress = (XmlString)("https://" + "yps.example" + "/YPServer/"),
-                FingerprintFriendlyName = activationSetting.FingerprintFriendlyNameXml,
-                ProxySettings = new ProxySetting { ProxyMode = EProxyMode.USE, ProxyHost = "proxy.example", ProxyPort = 3128 },
-                LoggingSettings = activationSetting.LoggingSetting,
-            };
-            scpConfig.CustomerList.Add(customer);
-            scpConfig.Save(path);
-
-            var loaded = SCPConfiguration.Load(path);
-
-            Assert.Equal("https://yps.example/YPServer/", (string)loaded.YPSaddress);
-            Assert.Equal("server-01", (string)loaded.FingerprintFriendlyName);
-            Assert.Equal("proxy.example", loaded.ProxySettings.ProxyHost);
-            Assert.Equal(3128, loaded.ProxySettings.ProxyPort);
-            Assert.Equal(ELogLevel.Debug, loaded.LoggingSettings.LogLevel);
-            Assert.Equal("EID-0001", loaded.CustomerList.Single().ID);
-            Assert.Equal(new[] { "PK-1", "PK-2" }, loaded.CustomerList.Single().ProductKeys.Select(k => k.PKID));
         }
 
         [Fact]

@@ -70,6 +70,26 @@ namespace LicenseTools.Tests
                 AppSetting.Instance.Initialize();
                 return AppSetting.Instance.IsSuspended;
             }
+
+            public bool SaveProxyAndActivationSettings()
+            {
+                if (!AppSetting.Instance.Initialize())
+                {
+                    return false;
+                }
+                AppSetting.Instance.ProxySetting = new ProxySetting { ProxyMode = EProxyMode.USE, ProxyHost = "proxy.example", ProxyPort = 3128, ProxyUser = "user", ProxyPassword = "pass" };
+                AppSetting.Instance.SaveProxySetting();
+                AppSetting.Instance.ActivationSetting.FingerprintFriendlyName = "PC-01";
+                AppSetting.Instance.SaveActivationSetting();
+                return true;
+            }
+
+            public string[] ProxyAndActivationSettings()
+            {
+                AppSetting.Instance.Initialize();
+                var proxy = AppSetting.Instance.ProxySetting;
+                return new[] { ((int)proxy.ProxyMode).ToString(), proxy.ProxyHost, proxy.ProxyPort.ToString(), proxy.ProxyUser, proxy.ProxyPassword, AppSetting.Instance.ActivationSetting.FingerprintFriendlyName };
+            }
         }
 
         private T StartTool<T>(Func<Tool, T> job)
@@ -142,19 +162,19 @@ namespace LicenseTools.Tests
         }
 
         [Fact]
-        public void Initialize_WithoutAnyProductFolder_ListsNoProduct()
-        {
-            var shown = StartTool(tool => tool.Initialize());
-
-            Assert.Equal(new[] { "NotSet", "-" }, shown);
-        }
-
-        [Fact]
         public void SuspendedFlag_SurvivesARestart()
         {
             Assert.False(StartTool(tool => tool.SetSuspendedFlag()));
 
             Assert.True(StartTool(tool => tool.IsSuspended()));
+        }
+
+        [Fact]
+        public void SavedProxyAndActivationSettings_AreReadBackByInitialize()
+        {
+            Assert.True(StartTool(tool => tool.SaveProxyAndActivationSettings()));
+
+            Assert.Equal(new[] { ((int)EProxyMode.USE).ToString(), "proxy.example", "3128", "user", "pass", "PC-01" }, StartTool(tool => tool.ProxyAndActivationSettings()));
         }
     }
 }

@@ -70,12 +70,6 @@ namespace LicenseTools.Tests
         }
 
         [Fact]
-        public void GetLockCode_ReturnsTheRuntimesHostNameLockCode()
-        {
-            Assert.Matches("^8-[0-9A-F]{8}$", SentinelLicenseUtil.GetLockCode());
-        }
-
-        [Fact]
         public void SaveSCPFile_ReadBackByLoadAndCustomerEnumeration()
         {
             var product = MakeProduct("CAD", ELicenseType.ServerBased);

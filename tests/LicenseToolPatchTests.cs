@@ -88,7 +88,7 @@ namespace LicenseTools.Tests
         }
 
         [Fact]
-        public void OldVersions_ArePatchedWithTheBuiltTools_AndTheBlankYPSUpdaterFails()
+        public void OldVersions_ArePatchedWithTheBuiltTools_AndTheRunSucceeds()
         {
             var settingDir = Install(SettingToolKey, "LicenseSettingTool", "1.3.0.0");
             var managerDir = Install(ManagerToolKey, "LicenseManagerTool", "1.8.1.0");
@@ -97,8 +97,8 @@ namespace LicenseTools.Tests
 
             Assert.Contains("LicenseSettingToolへ修正パッチ(Ver. 1.3.0.1)を適用します.", output);
             Assert.Contains("LicenseManagerToolへ修正パッチ(Ver. 1.9.1.0)を適用します.", output);
-            Assert.Contains("YPSAddressの更新に失敗しました.", output);
-            Assert.EndsWith("修正パッチの適用に失敗しました。\nEnterキーで終了します。\n", output);
+            Assert.Contains("YPSAddressの更新が完了しました.", output);
+            Assert.EndsWith("修正パッチの適用が正常に終了しました。\nEnterキーで終了します。\n", output);
             Assert.DoesNotContain("ログイン実行結果", output);
             // The exes are replaced by this build's, and the files beside them come along.
             Assert.NotEqual("1.3.0.0", ProductVersion(settingDir, "LicenseSettingTool"));
@@ -117,6 +117,7 @@ namespace LicenseTools.Tests
 
             Assert.Contains("上位バージョンが既にインストールされています.\n修正パッチの適用をスキップします.", output);
             Assert.Contains("インストールされていません.\n修正パッチの適用をスキップします.", output);
+            Assert.EndsWith("修正パッチの適用が正常に終了しました。\nEnterキーで終了します。\n", output);
             Assert.Equal("2.0.0.0", ProductVersion(settingDir, "LicenseSettingTool"));
             Assert.Single(Directory.GetFiles(settingDir));
         }
@@ -130,6 +131,7 @@ namespace LicenseTools.Tests
 
             Assert.Contains("LicenseSettingToolは想定外のバージョンです.", output);
             Assert.DoesNotContain("修正パッチ(Ver.", output);
+            Assert.EndsWith("修正パッチの適用に失敗しました。\nEnterキーで終了します。\n", output);
             Assert.Equal("1.8.0.0", ProductVersion(settingDir, "LicenseSettingTool"));
         }
 

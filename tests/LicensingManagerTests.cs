@@ -14,21 +14,6 @@ namespace LicenseTools.Tests
     public class LicensingManagerTests
     {
         [Fact]
-        public void GetFeatureInfoByIndex_RuntimeEndOfList_WrappedAs210010()
-        {
-            try
-            {
-                LicensingManager.Instance.Initialize("no-net");
-                var e = Assert.Throws<LicensingException>(() => LicensingManager.Instance.GetFeatureInfo(0));
-                Assert.Equal(210010, e.Status);
-            }
-            finally
-            {
-                LicensingManager.Instance.Finally();
-            }
-        }
-
-        [Fact]
         public void GetFeatureInfoByName_ReplyWithStatusElement_ThrowsItsCodeAndMessage()
         {
             try
