@@ -4,6 +4,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Runtime.CompilerServices;
+using System.Text.Json;
 using System.Threading;
 using System.Threading.Tasks;
 using NAZCA5.License.Models;
@@ -99,6 +100,20 @@ namespace LicenseTools.Tests
             Assert.Equal(WebExceptionStatus.ConnectFailure, (WebExceptionStatus)e.StatusCode);
             Assert.IsType<WebException>(e.InnerException);
             Assert.Equal(0, e.ErrorCode);
+        }
+
+        [Fact]
+        public void ProductKey_LowerCaseServerKeys_BindEnforcementAndAttributes()
+        {
+            // The body GetEntitlementAsync reads is bound with System.Text.Json's default options.
+            var key = JsonSerializer.Deserialize<telsalia.ems.data.ProductKey>(
+                "{\"enforcement\":{\"id\":\"E1\",\"name\":\"Sentinel RMS\",\"version\":\"9.7\"}," +
+                "\"commonLicenseAttributes\":{\"commonLicenseAttribute\":[{\"attribute\":{\"name\":\"IS_TRIAL\",\"value\":\"TRUE\"}}]}}");
+
+            Assert.Equal("E1", key.Enforcement.ID);
+            Assert.Equal("Sentinel RMS", key.Enforcement.Name);
+            Assert.Equal("9.7", key.Enforcement.Version);
+            Assert.Equal("TRUE", key.CommonLicenseAttributes.CommonLicenseAttribute[0].Attribute.Value);
         }
     }
 }

@@ -1,9 +1,11 @@
 using System;
 using System.IO;
 using System.Net;
+using System.Reflection;
 using System.Threading.Tasks;
 using LicenseManagerTool.Models;
 using LicenseManagerTool.Models.Enums;
+using LicenseManagerTool.ViewModels;
 using NAZCA5.License.Models;
 using NAZCA5.License.Models.Enums;
 using Xunit;
@@ -99,6 +101,13 @@ namespace LicenseTools.Tests
             Assert.Equal("server-01", AppSetting.Instance.ActivationSetting.FingerprintFriendlyName);
             Assert.Equal(ELogging.ON, AppSetting.Instance.ActivationSetting.LoggingSetting.Logging);
             Assert.Equal(ELogLevel.Debug, AppSetting.Instance.ActivationSetting.LoggingSetting.LogLevel);
+
+            // The proxy dialog shows the saved password masked; one masked character typed over
+            // replaces only that character.
+            var dialog = new VmProxySettingDialog();
+            dialog.Password = "●x●●";
+            var edited = (ProxySetting)typeof(VmProxySettingDialog).GetField("_proxySetting", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+            Assert.Equal("pxss", edited.ProxyPassword);
         }
 
         [Fact]

@@ -381,7 +381,7 @@ namespace LicenseToolPatch
             }
 
             // Stays -1 when writing or starting the updater throws, so any exception is reported
-            // as a failure with exit code -1.
+            // with its cause and as a failure with exit code -1.
             int iconvExitCode = -1;
 
             // YPSAddress更新。
@@ -405,7 +405,7 @@ namespace LicenseToolPatch
                 using (FileStream fileStream = new FileStream(destinationFile, FileMode.Create))
                 {
                     // Throws if the resource is missing, because the cast then yields null. The
-                    // empty catch below turns that into exit code -1.
+                    // catch below reports that and leaves exit code -1.
                     fileStream.Write(resource, 0, resource.Length);
                     fileStream.Flush();
                 }
@@ -422,7 +422,9 @@ namespace LicenseToolPatch
                 );
             }
             catch(Exception exception)
-            { 
+            {
+                Console.WriteLine(string.Format("想定外のエラーが発生しました."));
+                Console.WriteLine(string.Format("{0}", exception));
             }
 
             // The whole shared temp folder is deleted after the run, whether it succeeded or not.

@@ -7,11 +7,8 @@ namespace telsalia.ems.data
     [XmlRoot(ElementName = "commonLicenseAttribute")]
     public class CommonLicenseAttribute
     {
-        /// <summary>
-        /// This property has no JsonPropertyName, so System.Text.Json matches "Attribute"
-        /// case-sensitively by default and a "attribute" key is not bound.
-        /// </summary>
         [XmlElement(ElementName = "attribute")]
+        [JsonPropertyName("attribute")]
         public Attribute Attribute { get; set; }
     }
 

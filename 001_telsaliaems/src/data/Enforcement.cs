@@ -6,15 +6,14 @@ namespace telsalia.ems.data
     [XmlRoot(ElementName = "enforcement")]
     public class Enforcement
     {
-        /// <summary>
-        /// None of these properties has JsonPropertyName, so JSON binding uses the exact property
-        /// names, case-sensitively.
-        /// </summary>
         [XmlElement(ElementName = "id")]
+        [JsonPropertyName("id")]
         public string ID { get; set; } = string.Empty;
         [XmlElement(ElementName = "name")]
+        [JsonPropertyName("name")]
         public string Name { get; set; } = string.Empty;
         [XmlElement(ElementName = "version")]
+        [JsonPropertyName("version")]
         public string Version { get; set; } = string.Empty;
     }
 }

@@ -19,6 +19,7 @@ namespace telsalia.ems.data
         [JsonPropertyName("description")]
         public string Description { get; set; } = string.Empty;
         [XmlElement(ElementName = "developerMessage")]
+        [JsonPropertyName("developerMessage")]
         public string DeveloperMessage { get; set; } = string.Empty;
     }
 }

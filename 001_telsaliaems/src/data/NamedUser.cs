@@ -7,15 +7,14 @@ namespace telsalia.ems.data
     [XmlRoot(ElementName = "namedUser")]
     public class NamedUser
     {
-        /// <summary>
-        /// These fields have no JsonPropertyName, so their JSON keys must match the exact property
-        /// names, case-sensitively.
-        /// </summary>
         [XmlElement(ElementName = "name")]
+        [JsonPropertyName("name")]
         public string Name { get; set; } = string.Empty;
         [XmlElement(ElementName = "creationDate")]
+        [JsonPropertyName("creationDate")]
         public string CreationDate { get; set; } = string.Empty;
         [XmlElement(ElementName = "lastModifiedDate")]
+        [JsonPropertyName("lastModifiedDate")]
         public string LastModifiedDate { get; set; } = string.Empty;
     }
 

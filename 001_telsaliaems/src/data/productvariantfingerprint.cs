@@ -1,17 +1,17 @@
 using System.Xml.Serialization;
+using System.Text.Json.Serialization;
 
 namespace telsalia.ems.data
 {
-  /// <summary>
-  /// This type has no JSON names, so System.Text.Json uses the C# property names as written.
-  /// </summary>
   [XmlRoot("productVariantFingerprint")]
   public class ProductVariantFingerprint
   {
     [XmlElement("id")]
+    [JsonPropertyName("id")]
     public string ID { get; set; } = string.Empty;
 
     [XmlElement("friendlyName")]
+    [JsonPropertyName("friendlyName")]
     public string FriendlyName { get; set; } = string.Empty;
   }
 }

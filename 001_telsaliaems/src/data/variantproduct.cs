@@ -7,17 +7,16 @@ namespace telsalia.ems.data
   [XmlRoot("variantProduct")]
   public class VariantProduct
   {
-    /// <summary>
-    /// Without JsonPropertyName, JSON uses PascalCase names such as VariantId and will not match
-    /// camelCase fields by default.
-    /// </summary>
     [XmlElement("variantId")]
+    [JsonPropertyName("variantId")]
     public string VariantId { get; set; } = string.Empty;
 
     [XmlElement("identifier")]
+    [JsonPropertyName("identifier")]
     public string Identifier { get; set; } = string.Empty;
 
     [XmlElement("variantInfo")]
+    [JsonPropertyName("variantInfo")]
     public string VariantInfo { get; set; } = string.Empty;
 
     /// <summary>
@@ -25,12 +24,15 @@ namespace telsalia.ems.data
     /// field as a single object.
     /// </summary>
     [XmlElement("commonLicenseAttributes")]
+    [JsonPropertyName("commonLicenseAttributes")]
     public List<CommonLicenseAttribute> CommonLicenseAttributes { get; set; }
 
     [XmlElement("activationAttributes")]
+    [JsonPropertyName("activationAttributes")]
     public ActivationAttributes ActivationAttributes { get; set; }
 
     [XmlElement("productVariantFingerprints")]
+    [JsonPropertyName("productVariantFingerprints")]
     public List<ProductVariantFingerprint> ProductVariantFingerprints { get; set; }
   }
 

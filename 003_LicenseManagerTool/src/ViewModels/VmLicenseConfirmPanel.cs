@@ -463,7 +463,7 @@ namespace LicenseManagerTool.ViewModels
                     // 200018 の時のみリトライする
                     const int NumberOfRetry = 3;
                     // At most three -fr calls are made, each followed by 500 ms. A retry happens
-                    // only on 200018, and in Install mode the final result is not checked.
+                    // only on 200018, and a non-zero final result fails the setup like -installstart.
                     for (var count = 0; count < NumberOfRetry; count++)
                     {
                         result = AppSetting.Instance.RunSCPServiceModule("-fr", null);
@@ -472,6 +472,15 @@ namespace LicenseManagerTool.ViewModels
                         {
                             break;
                         }
+                    }
+                    if (result != 0)
+                    {
+                        File.Delete(configPath);
+                        AppSetting.Instance.RunSCPServiceModule("-remove", null);
+                        IsSCPServiceWaiting = false;
+                        var message = string.Format(Resources.RunSCPServiceModuleResultError_fr, result);
+                        ShowInformationDialog(message, Resources.ActivationDialogTitle, MessageBoxImage.Hand);
+                        return false;
                     }
 
                     IsSCPServiceWaiting = false;
@@ -489,10 +498,19 @@ namespace LicenseManagerTool.ViewModels
             if (ActivationMode == ActivationMode.Update)
             {
                 // Cloud Prepでのソフトウェアキー書込み要求
-                var result = await Task.Run(() =>
+                int result;
+                try
                 {
-                    return AppSetting.Instance.RunSCPServiceModule("-fr", null);
-                });
+                    result = await Task.Run(() =>
+                    {
+                        return AppSetting.Instance.RunSCPServiceModule("-fr", null);
+                    });
+                }
+                catch (Exception exception)
+                {
+                    ShowInformationDialog(exception.Message, Resources.ActivationDialogTitle, MessageBoxImage.Hand);
+                    return false;
+                }
                 // In Update mode any non-zero result from -fr fails the setup.
                 if (result != 0)
                 {

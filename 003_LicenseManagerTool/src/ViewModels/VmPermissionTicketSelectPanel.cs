@@ -3,6 +3,7 @@ using LicenseManagerTool.Models.Enums;
 using LicenseManagerTool.Properties;
 using Livet.Messaging.IO;
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
@@ -47,14 +48,25 @@ namespace LicenseManagerTool.ViewModels
         private async Task<bool> Revoke()
         {
             var revocationTicketDirectory = GetRevocationTicketDirectory();
+            if (revocationTicketDirectory == null)
+            {
+                // The folder could not be created; its cause is already the description.
+                ErrorCode = -1;
+                return false;
+            }
             // The output folder is shown as the description on success; a failure overwrites it
             // with the error message.
             Description = revocationTicketDirectory;
+            var fileNames = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
             foreach (var inputTicket in PermissionTicketPathList)
             {
-                // Each revocation file is named after its input ticket, so two inputs with the
-                // same base name in different folders write the same output.
+                // Each revocation file is named after its input ticket; a name already taken in
+                // this batch (same base name in another folder) gets a number, so none is overwritten.
                 var fileName = $"Revoke_{Path.GetFileNameWithoutExtension(inputTicket)}";
+                for (var number = 2; !fileNames.Add(fileName); number++)
+                {
+                    fileName = $"Revoke_{Path.GetFileNameWithoutExtension(inputTicket)}_{number}";
+                }
                 try
                 {
                     var revocationTicket = Path.Combine(revocationTicketDirectory, fileName);
@@ -91,21 +103,26 @@ namespace LicenseManagerTool.ViewModels
                 {
                     Directory.CreateDirectory(revocationTicketDirectory);
                 }
-                catch (System.Security.SecurityException)
+                catch (System.Security.SecurityException ex)
                 {
-                    // Any failure to create the folder yields null instead of throwing.
+                    // Any failure to create the folder yields null instead of throwing, and its
+                    // message becomes the description.
+                    Description = ex.Message;
                     return null;
                 }
-                catch (IOException)
+                catch (IOException ex)
                 {
+                    Description = ex.Message;
                     return null;
                 }
-                catch (UnauthorizedAccessException)
+                catch (UnauthorizedAccessException ex)
                 {
+                    Description = ex.Message;
                     return null;
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    Description = ex.Message;
                     return null;
                 }
             }

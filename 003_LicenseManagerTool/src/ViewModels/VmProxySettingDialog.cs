@@ -128,9 +128,17 @@ namespace LicenseManagerTool.ViewModels
                     }
                     else
                     {
-                        // Same length, such as a pasted replacement, overwrites the stored value
-                        // with the box text as it stands.
-                        _proxySetting.ProxyPassword = value;
+                        // Same length, such as one masked character replaced: a mask character
+                        // keeps the stored character at its place, any other is the new input.
+                        var chars = value.ToCharArray();
+                        for (var i = 0; i < chars.Length; i++)
+                        {
+                            if (chars[i] == '●')
+                            {
+                                chars[i] = _proxySetting.ProxyPassword[i];
+                            }
+                        }
+                        _proxySetting.ProxyPassword = new string(chars);
                     }
                 }
                 else
@@ -184,7 +192,7 @@ namespace LicenseManagerTool.ViewModels
                 {
                     sb.AppendLine(Resources.ProxyModeDialog_MsgAdd);
                 }
-                if (string.IsNullOrWhiteSpace(Port))
+                if (!int.TryParse(Port, out _))
                 {
                     sb.AppendLine(Resources.ProxyModeDialog_MsgPort);
                 }
@@ -196,7 +204,7 @@ namespace LicenseManagerTool.ViewModels
             }
 
             // An empty or non-numeric port falls back to 8080, which can only happen when mode is
-            // not USE, since USE requires a port first.
+            // not USE, since USE requires a numeric port first.
             if (int.TryParse(Port, out int iPort))
             {
                 _proxySetting.ProxyPort = iPort;

@@ -221,7 +221,7 @@ namespace LicenseManagerTool.Views
         public TransitionControl()
         {
             // Call this before any Content change can reach SwapContent. Until the control is
-            // initialized, SwapContent only fills the slots and does not animate.
+            // loaded, SwapContent only fills the slots and does not animate.
             InitializeComponent();
 
             // TransitionControlは非同期でデータロードするため
@@ -269,14 +269,7 @@ namespace LicenseManagerTool.Views
             // This handler only ever sets the flag to true. Anything that waits for the next
             // transition must set it back to false itself.
             PlaybackCompFlag = true;
-
-            if (_storyboard != null)
-            {
-                // Unsubscribe so the finished storyboard does not keep a reference to this
-                // control.
-                _storyboard.Completed -= StoryBoard_Completed;
-                _storyboard = null;
-            }
+            _storyboard = null;
         }
         #endregion
         #region private method
@@ -306,17 +299,25 @@ namespace LicenseManagerTool.Views
             // animation runs.
             _isCurrentA = !_isCurrentA;
 
-            // Before initialization, ActualWidth and ActualHeight have not been measured yet. The
-            // Loaded handler positions the slots once layout is done.
-            if (!IsInitialized)
+            // Before the control is loaded, ActualWidth and ActualHeight have not been measured yet.
+            // The Loaded handler positions the slots once layout is done.
+            if (!IsLoaded)
             {
                 return;
             }
 
             // Each transition gets a new storyboard. Its animations keep their final values after
-            // completion, so the slots stay where the last slide left them.
-            _storyboard = GetStoryboard(prev, next);
-            _storyboard.Completed += StoryBoard_Completed;
+            // completion, so the slots stay where the last slide left them. A slide that a newer
+            // one has replaced before its end does not raise the flag.
+            var storyboard = GetStoryboard(prev, next);
+            _storyboard = storyboard;
+            _storyboard.Completed += (sender, e) =>
+            {
+                if (_storyboard == storyboard)
+                {
+                    StoryBoard_Completed(sender, e);
+                }
+            };
             _storyboard.Begin();
         }
 

@@ -58,8 +58,12 @@ namespace LicenseSettingTool.ViewModels
             }
         }
 
-        private void SetupFloating()
+        /// <summary>
+        /// Returns false if the configuration of any checked product could not be saved.
+        /// </summary>
+        private bool SetupFloating()
         {
+            bool result = true;
             // Each checked product is handled on its own; a failure on one does not stop the rest.
             foreach (var authenticationInfo in AppSetting.Instance.AuthenticationInfoList.Where(i => i.IsChecked))
             {
@@ -77,7 +81,12 @@ namespace LicenseSettingTool.ViewModels
                     if (this.DeleteSCPFile(productInfo))
                         this.DeleteLicenseFile(productInfo);
                 }
+                else
+                {
+                    result = false;
+                }
             }
+            return result;
         }
 
         /// <summary>
@@ -216,7 +225,11 @@ namespace LicenseSettingTool.ViewModels
                 return;
             }
 
-            this.SetupFloating();
+            if (!this.SetupFloating())
+            {
+                this.ShowInformationDialog(Resources.ActivationResult_IOException, Resources.ActivationDialogTitle, MessageBoxImage.Stop);
+                return;
+            }
             this.SetNextContent(EActivationContentID.FloatingServerFinishPanel);
         }
         #endregion

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
@@ -53,17 +54,29 @@ namespace LicenseSettingTool.ViewModels
             if (await CollectStandaloneLicense())
             {
                 result = true;
-                // This can be null if the directory could not be created. Path.Combine then throws
-                // ArgumentNullException, which the general catch reports with ErrorCode -1.
+                // This is null if the directory could not be created; its cause is then already
+                // the description, and no ticket is revoked.
                 string ticketDirectory = GetRevocationTicketDirectory();
                 // Set so the finish panel shows where the tickets went. On failure it is
                 // overwritten with the error message.
-                Description = ticketDirectory;
+                Description = ticketDirectory ?? Description;
+                var outputFileNames = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
                 foreach (var ticket in PermissionTicketPathList)
                 {
+                    if (ticketDirectory == null)
+                    {
+                        ErrorCode = -1;
+                        result = false;
+                        break;
+                    }
                     // For example, ticket "C:\a\pt01.xml" gives "Revoke_pt01" with no extension,
-                    // inside the Revocation directory.
+                    // inside the Revocation directory; a name already taken in this batch gets a
+                    // number ("Revoke_pt01_2"), so no ticket overwrites another.
                     string outputFileName = string.Format("Revoke_{0}", Path.GetFileNameWithoutExtension(ticket));
+                    for (var number = 2; !outputFileNames.Add(outputFileName); number++)
+                    {
+                        outputFileName = string.Format("Revoke_{0}_{1}", Path.GetFileNameWithoutExtension(ticket), number);
+                    }
                     string ticketPath = Path.Combine(ticketDirectory, outputFileName);
                     try
                     {
@@ -112,7 +125,7 @@ namespace LicenseSettingTool.ViewModels
 
         /// <summary>
         /// Creates the Revocation folder next to the executable. Returns null if it cannot be
-        /// created.
+        /// created, with the cause as the description.
         /// </summary>
         private string GetRevocationTicketDirectory()
         {
@@ -123,8 +136,9 @@ namespace LicenseSettingTool.ViewModels
                 {
                     Directory.CreateDirectory(ticketDirectory);
                 }
-                catch
+                catch (Exception ex)
                 {
+                    Description = ex.Message;
                     return null;
                 }
             }
