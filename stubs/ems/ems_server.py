@@ -1,7 +1,7 @@
 #!/usr/bin/env python3
-# Stand-in for the entitlement server (EMS) that 001_telsaliaems calls.
+# Stand-in for the entitlement server (EMS) that telsaliaems calls.
 # It holds no entitlements: every GET /ems/api/v5/entitlements/eId=ID is answered with HTTP 200
-# and an errorResponse naming that ID, the body 001 turns into a SentinelEmsException.
+# and an errorResponse naming that ID, the body telsaliaems turns into a SentinelEmsException.
 # HTTPS on 127.0.0.1 only. Usage: ems_server.py PORT CERT KEY
 import json
 import ssl
