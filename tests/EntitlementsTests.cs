@@ -69,7 +69,7 @@ namespace LicenseTools.Tests
     }
 
     /// <summary>
-    /// telsaliaems: fetching an entitlement, against the stand-in and against a port where nothing listens.
+    /// Fetching an entitlement, against the stand-in and against a port where nothing listens.
     /// </summary>
     public class EntitlementsTests : IClassFixture<EmsStandIn>
     {

@@ -7,7 +7,7 @@ using Xunit;
 namespace LicenseTools.Tests
 {
     /// <summary>
-    /// 002: each job run through the built LeaveLoginHistoryApp.exe under Mono, against the
+    /// Each job run through the built LeaveLoginHistoryApp.exe under Mono, against the
     /// licensing-runtime stand-in, which holds no licence.
     /// </summary>
     public class LeaveLoginHistoryAppTests
