@@ -13,7 +13,7 @@ using Xunit;
 namespace LicenseTools.Tests
 {
     /// <summary>
-    /// 003: AppSetting on the tool's own config file (LicenseManagerTool.exe.config beside the
+    /// AppSetting on the tool's own config file (LicenseManagerTool.exe.config beside the
     /// test), against the licensing-runtime stand-in. Mono has no service control, so both
     /// services are missing. The config file and the SCP file beside the tool are put back after
     /// each test.

@@ -9,7 +9,7 @@ using Xunit;
 namespace LicenseTools.Tests
 {
     /// <summary>
-    /// 003: the Models that the activation and revocation wizards and the expired-licence removal
+    /// The Models that the activation and revocation wizards and the expired-licence removal
     /// call, against the licensing-runtime and decoder stand-ins. Tests that reach the
     /// LicensingManager singleton share its collection so that they never run at once.
     /// </summary>
