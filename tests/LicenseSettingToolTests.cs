@@ -9,7 +9,7 @@ using Xunit;
 namespace LicenseTools.Tests
 {
     /// <summary>
-    /// 004: the settings and product folders the main window shows. Each start of the tool is a
+    /// The settings and product folders the main window shows. Each start of the tool is a
     /// new application domain whose base is a copy of the tool in "&lt;root&gt;\LicenseSettingTool"
     /// with its shipped config file, so the catalogue's "..\CAD" folders lie under a temporary root.
     /// </summary>

@@ -11,7 +11,7 @@ using Xunit;
 namespace LicenseTools.Tests
 {
     /// <summary>
-    /// 004: the Models that the activation, trial, update and revocation wizards call, on product
+    /// The Models that the activation, trial, update and revocation wizards call, on product
     /// folders made in a temporary folder. Tests that reach the LicensingManager singleton share
     /// its collection so that they never run at once.
     /// </summary>
