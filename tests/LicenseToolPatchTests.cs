@@ -10,7 +10,7 @@ using Xunit;
 namespace LicenseTools.Tests
 {
     /// <summary>
-    /// 005: each step run through the built LicenseToolPatch.exe under Mono, on install folders
+    /// Each step run through the built LicenseToolPatch.exe under Mono, on install folders
     /// holding executables of the given versions built here and on the registry values naming them.
     /// The tests of this class share the two registry keys, so they run one after another.
     /// </summary>
