@@ -7,7 +7,7 @@ using Xunit;
 namespace LicenseTools.Tests
 {
     /// <summary>
-    /// 006: the shared models and enums as 003/004 use them.
+    /// The shared models and enums as LicenseManagerTool and LicenseSettingTool use them.
     /// </summary>
     public class ModelsTests
     {
