@@ -7,7 +7,7 @@ using Xunit;
 namespace LicenseTools.Tests
 {
     /// <summary>
-    /// 007: licence-string decoding through the native decoder, and the licence XML model.
+    /// Licence-string decoding through the native decoder, and the licence XML model.
     /// </summary>
     public class LicgenTests
     {

@@ -1,7 +1,7 @@
 /*
- * Stand-in for the native licence-string decoder that 007's NonWinNativeMethods bind
+ * Stand-in for the native licence-string decoder that com's NonWinNativeMethods bind
  * (libfenrotia_licgen.so; see README, "Stand-ins"). It holds no vendor key, so it decodes
- * nothing: every string is refused with a status from 007's LicensingConstants.StatusCodes.
+ * nothing: every string is refused with a status from com's LicensingConstants.StatusCodes.
  */
 #include <stdlib.h>
 
