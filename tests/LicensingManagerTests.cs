@@ -7,7 +7,7 @@ using Xunit;
 namespace LicenseTools.Tests
 {
     /// <summary>
-    /// 008: reply parsing and LicensingException wrapping that feature enumeration rests on. Tests
+    /// Reply parsing and LicensingException wrapping that feature enumeration rests on. Tests
     /// that use the LicensingManager singleton share this collection so that they never run at once.
     /// </summary>
     [Collection("LicensingManager.Instance")]
