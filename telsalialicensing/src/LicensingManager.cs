@@ -709,8 +709,8 @@ namespace telsalia.licensing
             try
             {
                 string base64str = Convert.ToBase64String(bytes);
-                string retem = _context.install(base64str, null);
-                return Convert.FromBase64String(retem);
+                string reply = _context.install(base64str, null);
+                return Convert.FromBase64String(reply);
             }
             catch (com.fenrotia.licensing.LicensingException le)
             {
