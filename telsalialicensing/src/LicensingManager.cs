@@ -205,7 +205,7 @@ namespace telsalia.licensing
             {
                 // Clears the context so that Finally and later calls see it as not initialized.
                 _context = null;
-                throw new LicensingException(le.getStatusCode(), le.getMessage()); ;
+                throw new LicensingException(le.getStatusCode(), le.getMessage());
             }
         }
 
@@ -635,7 +635,7 @@ namespace telsalia.licensing
             }
             catch (com.fenrotia.licensing.LicensingException le)
             {
-                throw new LicensingException(le.getStatusCode(), le.getMessage()); ;
+                throw new LicensingException(le.getStatusCode(), le.getMessage());
             }
         }
 
@@ -670,7 +670,7 @@ namespace telsalia.licensing
             }
             catch (com.fenrotia.licensing.LicensingException le)
             {
-                throw new LicensingException(le.getStatusCode(), le.getMessage()); ;
+                throw new LicensingException(le.getStatusCode(), le.getMessage());
             }
         }
 
@@ -693,7 +693,7 @@ namespace telsalia.licensing
             }
             catch (com.fenrotia.licensing.LicensingException le)
             {
-                throw new LicensingException(le.getStatusCode(), le.getMessage()); ;
+                throw new LicensingException(le.getStatusCode(), le.getMessage());
             }
         }
 
@@ -714,7 +714,7 @@ namespace telsalia.licensing
             }
             catch (com.fenrotia.licensing.LicensingException le)
             {
-                throw new LicensingException(le.getStatusCode(), le.getMessage()); ;
+                throw new LicensingException(le.getStatusCode(), le.getMessage());
             }
         }
     }
