@@ -12,12 +12,12 @@ namespace telsalia.licensing.gs.licensing.extensions
         {
             if (dateTime == DateTime.MinValue)
             {
-                return -1l;
+                return -1L;
             }
 
             if (dateTime == DateTime.MaxValue)
             {
-                return -1l;
+                return -1L;
             }
 
             var offset = new DateTimeOffset(dateTime);
@@ -43,12 +43,12 @@ namespace telsalia.licensing.gs.licensing.extensions
         {
             if (dateTime == DateTime.MinValue)
             {
-                return -1l;
+                return -1L;
             }
 
             if (dateTime == DateTime.MaxValue)
             {
-                return -1l;
+                return -1L;
             }
 
             return new DateTimeOffset(dateTime).ToUnixTimeSeconds();
