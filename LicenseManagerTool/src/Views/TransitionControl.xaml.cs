@@ -146,7 +146,7 @@ namespace LicenseManagerTool.Views
         /// </summary>
         public object Content
         {
-            get { return (object)GetValue(ContentProperty); }
+            get { return GetValue(ContentProperty); }
             set { SetValue(ContentProperty, value); }
         }
 
@@ -155,7 +155,7 @@ namespace LicenseManagerTool.Views
         /// </summary>
         public object ContentA
         {
-            get { return (object)GetValue(ContentAProperty); }
+            get { return GetValue(ContentAProperty); }
             private set { SetValue(ContentAProperty, value); }
         }
 
@@ -164,7 +164,7 @@ namespace LicenseManagerTool.Views
         /// </summary>
         public object ContentB
         {
-            get { return (object)GetValue(ContentBProperty); }
+            get { return GetValue(ContentBProperty); }
             private set { SetValue(ContentBProperty, value); }
         }
 
