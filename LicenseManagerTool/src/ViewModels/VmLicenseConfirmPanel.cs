@@ -341,7 +341,7 @@ namespace LicenseManagerTool.ViewModels
             // time again.
             foreach (var product in entitlement.Products.Where(p => p.State == EProductState.Enable))
             {
-                var firstFeatures = product.Features
+                var features = product.Features
                     .Where(f => f.DeploymentType == DeploymentType.Cloud)
                     .Where(f => f.LicenseType == ELicenseType.Perpetual)
                     .Where(f => f.Quantity > 0)
@@ -349,13 +349,13 @@ namespace LicenseManagerTool.ViewModels
                     .Where(f => f.ExpiryTime > DateTime.Now)
                     .Where(f => f.FeatureState == EFeatureState.Included)
                     .ToList();
-                if (firstFeatures.Any())
+                if (features.Any())
                 {
                     // The product is resolved from the first surviving feature only. A later
                     // feature that is not configured under that product is dropped.
-                    var xmlFeatures = firstFeatures.First();
+                    var firstFeature = features.First();
                     var productInfo = AppSetting.Instance.ProductInfoList.FirstOrDefault
-                        (p => p.Features.Any(f => f.FeatureID == xmlFeatures.FeatureName));
+                        (p => p.Features.Any(f => f.FeatureID == firstFeature.FeatureName));
                     if (productInfo != null)
                     {
                         var productLicenceInfo = new ProductLicenseInfo(productInfo)
@@ -363,7 +363,7 @@ namespace LicenseManagerTool.ViewModels
                             CustomerID = entitlement.CustomerID,
                             PackageID = product.PackageID,
                         };
-                        foreach (var feature in firstFeatures)
+                        foreach (var feature in features)
                         {
                             var featureInfo = productInfo.Features.FirstOrDefault
                                 (f => f.FeatureID == feature.FeatureName);

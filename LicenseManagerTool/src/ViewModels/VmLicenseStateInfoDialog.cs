@@ -153,8 +153,8 @@ namespace LicenseManagerTool.ViewModels
         private void ShowErrorMessage()
         {
             // The main window title serves as the caption; the body is the ErrorMessage text.
-            string message = Resources.MainWindowTitle;
-            ShowInformationDialog(ErrorMessage, message, MessageBoxImage.Error);
+            string caption = Resources.MainWindowTitle;
+            ShowInformationDialog(ErrorMessage, caption, MessageBoxImage.Error);
         }
         #endregion
     }

@@ -69,10 +69,10 @@ namespace LicenseManagerTool.ViewModels
                 }
                 try
                 {
-                    var revocationTicket = Path.Combine(revocationTicketDirectory, fileName);
+                    var revocationTicketPath = Path.Combine(revocationTicketDirectory, fileName);
                     // Tickets are revoked one by one; the first failure stops the loop, and
                     // tickets already revoked stay revoked.
-                    await SentinelLicenseUtil.RevokeAsync(inputTicket, revocationTicket, AppSetting.Instance.ManagerAddress);
+                    await SentinelLicenseUtil.RevokeAsync(inputTicket, revocationTicketPath, AppSetting.Instance.ManagerAddress);
                 }
                 catch (telsalia.licensing.LicensingException ex1)
                 {
