@@ -50,21 +50,21 @@ namespace LicenseManagerTool.ViewModels
         {
             // The result is a bit set of errors: bits 1, 2 and 4 each add a message. For example,
             // 5 shows the first and third.
-            int num = _activationSetting.ErrorCheckFingerprintFriendlyName();
-            if (num > 0)
+            int errorFlags = _activationSetting.ErrorCheckFingerprintFriendlyName();
+            if (errorFlags > 0)
             {
                 StringBuilder stringBuilder = new StringBuilder();
-                if ((num & 1) != 0)
+                if ((errorFlags & 1) != 0)
                 {
                     stringBuilder.AppendLine(Resources.ActivationSettingDialog_FPFN_Error1);
                 }
 
-                if ((num & 2) != 0)
+                if ((errorFlags & 2) != 0)
                 {
                     stringBuilder.AppendLine(Resources.ActivationSettingDialog_FPFN_Error2);
                 }
 
-                if ((num & 4) != 0)
+                if ((errorFlags & 4) != 0)
                 {
                     stringBuilder.AppendLine(Resources.ActivationSettingDialog_FPFN_Error3);
                 }

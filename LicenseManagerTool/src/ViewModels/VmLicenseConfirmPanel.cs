@@ -212,12 +212,12 @@ namespace LicenseManagerTool.ViewModels
                     {
                         // Each license gets its own ProductLicenseInfo, so a product with three
                         // valid licenses shows as three rows.
-                        var licenseStateInfo2 = new List<LicenseStateInfo>();
-                        licenseStateInfo2.Add(licenseStateInfo);
+                        var rowLicenseStateInfoList = new List<LicenseStateInfo>();
+                        rowLicenseStateInfoList.Add(licenseStateInfo);
 
                         list.Add(new ProductLicenseInfo(productInfo)
                         {
-                            LicenseStateInfoList = licenseStateInfo2,
+                            LicenseStateInfoList = rowLicenseStateInfoList,
                         });
                     }
                 }
@@ -358,7 +358,7 @@ namespace LicenseManagerTool.ViewModels
                         (p => p.Features.Any(f => f.FeatureID == firstFeature.FeatureName));
                     if (productInfo != null)
                     {
-                        var productLicenceInfo = new ProductLicenseInfo(productInfo)
+                        var productLicenseInfo = new ProductLicenseInfo(productInfo)
                         {
                             CustomerID = entitlement.CustomerID,
                             PackageID = product.PackageID,
@@ -385,10 +385,10 @@ namespace LicenseManagerTool.ViewModels
                                     Purchaseform = product.OfferType,
                                     // 本ツールでは、LicenseStateを無視してLicenseTypeでフィルターする
                                 };
-                                productLicenceInfo.LicenseStateInfoList.Add(licenseInfo);
+                                productLicenseInfo.LicenseStateInfoList.Add(licenseInfo);
                             }
                         }
-                        yield return productLicenceInfo;
+                        yield return productLicenseInfo;
                     }
                 }
             }

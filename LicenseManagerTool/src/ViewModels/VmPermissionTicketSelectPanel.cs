@@ -74,18 +74,18 @@ namespace LicenseManagerTool.ViewModels
                     // tickets already revoked stay revoked.
                     await SentinelLicenseUtil.RevokeAsync(inputTicket, revocationTicketPath, AppSetting.Instance.ManagerAddress);
                 }
-                catch (telsalia.licensing.LicensingException ex1)
+                catch (telsalia.licensing.LicensingException licensingException)
                 {
                     // The licensing status is kept as the error code; any other failure is
                     // reported as -1.
-                    ErrorCode = ex1.Status;
-                    Description = ex1.Message;
+                    ErrorCode = licensingException.Status;
+                    Description = licensingException.Message;
                     return false;
                 }
-                catch (Exception ex2)
+                catch (Exception exception)
                 {
                     ErrorCode = -1;
-                    Description = ex2.Message;
+                    Description = exception.Message;
                     return false;
                 }
             }
