@@ -54,7 +54,7 @@ namespace fenrotia.ems
             IWebProxy proxyVal;
             // Any mode other than Custom or AutoDetect returns null before the credential check
             // below runs.
-            switch ((EProxyMode)proxySetting.ProxyMode)
+            switch (proxySetting.ProxyMode)
             {
                 case EProxyMode.Custom:
                     proxyVal = new WebProxy(proxySetting.ProxyHost, proxySetting.ProxyPort);
