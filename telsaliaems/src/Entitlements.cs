@@ -22,10 +22,10 @@ namespace telsalia.ems
         public static async Task<Entitlement> GetEntitlementAsync(string serverAddress, string entitlementID, ProxySetting proxySetting)
         {
             // Only WebException is wrapped; any other failure from the call passes up unchanged.
-            string r;
+            string json;
             try
             {
-                r = await fenrotia.ems.Entitlements.GetEntitlementAsync(serverAddress, entitlementID, proxySetting);
+                json = await fenrotia.ems.Entitlements.GetEntitlementAsync(serverAddress, entitlementID, proxySetting);
             }
             catch (WebException ex)
             {
@@ -37,7 +37,7 @@ namespace telsalia.ems
             {
                 // Null or empty text makes Deserialize throw, and the JSON literal "null" gives a
                 // null result, which then fails at the check below.
-                result = JsonSerializer.Deserialize<GetEntitlementResult>(r);
+                result = JsonSerializer.Deserialize<GetEntitlementResult>(json);
             }
             catch (Exception ex)
             {

@@ -29,7 +29,7 @@ namespace fenrotia.ems
             var uri = $"https://{serverAddress}{path}";
             // The Basic auth user name is always the literal "eId" and the password is the
             // entitlement id itself.
-            var account = string.Format("eId");
+            var account = "eId";
             var pwd = string.Format("{0}", entitlementID);
 
             return await GetAsync(uri, account, pwd, proxySetting);
