@@ -97,10 +97,10 @@ namespace LeaveLoginHistoryApp
             LicensingManager.Instance.Initialize("localhost", null);
             // ToList finishes the index-based enumeration before any check-out is attempted.
             var rmsFeatureInfoList = EnumerateRMSFeatureInfo().ToList();
-            foreach (var fetureName in FeatureNameList)
+            foreach (var featureName in FeatureNameList)
             {
                 foreach (var rmsFeatureInfo in rmsFeatureInfoList
-                    .Where(rmsFeatureInfo => rmsFeatureInfo.FeatureName == fetureName))
+                    .Where(rmsFeatureInfo => rmsFeatureInfo.FeatureName == featureName))
                 {
                     if (LicensingManager.Instance.TryLogin(rmsFeatureInfo.FeatureName,
                         rmsFeatureInfo.FeatureVersion, VenderUsageStr))
