@@ -382,7 +382,7 @@ namespace LicenseToolPatch
 
             // Stays -1 when writing or starting the updater throws, so any exception is reported
             // with its cause and as a failure with exit code -1.
-            int iconvExitCode = -1;
+            int convertExitCode = -1;
 
             // YPSAddress更新。
             try
@@ -416,7 +416,7 @@ namespace LicenseToolPatch
                 string Arguments = string.Empty;
 
                 // Blocks until the updater exits. Only exit code 0 counts as success.
-                iconvExitCode = Run(
+                convertExitCode = Run(
                     destinationFile,
                     Arguments, ProcessWindowStyle.Normal
                 );
@@ -430,14 +430,14 @@ namespace LicenseToolPatch
             // The whole shared temp folder is deleted after the run, whether it succeeded or not.
             DeleteDirectory(workDir);
 
-            if (iconvExitCode == 0)
+            if (convertExitCode == 0)
             {
                 Console.WriteLine(string.Format("YPSAddressの更新が完了しました."));
                 return true;
             }
             else
             {
-                Console.WriteLine(string.Format("YPSAddressの更新に失敗しました.(終了コード:{0})", iconvExitCode));
+                Console.WriteLine(string.Format("YPSAddressの更新に失敗しました.(終了コード:{0})", convertExitCode));
                 return false;
             }
         }
@@ -664,7 +664,7 @@ namespace LicenseToolPatch
                 }
 
                 // 使い方データの作成。(LeaveLoginHistoryApp.exe)
-                string destinationFile2 = Path.Combine(workDir, files[0]);
+                string leaveLoginHistoryAppFile = Path.Combine(workDir, files[0]);
 
                 // "-s" marks a standalone license and "-n" a network license. The second argument
                 // is a fixed label.
@@ -677,7 +677,7 @@ namespace LicenseToolPatch
                 // The process runs hidden and this call waits for it to exit, so patching pauses
                 // until the usage entry finishes.
                 exitCode = Run(
-                    destinationFile2,
+                    leaveLoginHistoryAppFile,
                     Arguments, ProcessWindowStyle.Hidden
                 );
             }
