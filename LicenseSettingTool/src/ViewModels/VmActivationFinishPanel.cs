@@ -120,7 +120,7 @@ namespace LicenseSettingTool.ViewModels
                     if (ActivationMode == EActivationMode.Update)
                     {
                         // A successful update no longer needs the backup, so it is removed.
-                        DeleteBuckupDirectory(productLicenseInfo);
+                        DeleteBackupDirectory(productLicenseInfo);
                     }
                 }
             }
@@ -204,12 +204,12 @@ namespace LicenseSettingTool.ViewModels
             {
                 //バックアップフォルダが存在していることを確認
                 string backupFolderPath = Path.Combine(productLicenseInfo.InstallDirectory, productLicenseInfo.InstallLocation, AppSetting.BackupDirectoryName);
-                string acrivationFolder = Path.Combine(productLicenseInfo.InstallDirectory, productLicenseInfo.InstallLocation);
+                string activationFolder = Path.Combine(productLicenseInfo.InstallDirectory, productLicenseInfo.InstallLocation);
                 foreach (var targetFile in Directory.EnumerateFiles(backupFolderPath))
                 {
                     // Maps a backup path to the install folder by replacing the backup folder path
                     // prefix in the string.
-                    var restoreFilePath = targetFile.Replace(backupFolderPath, acrivationFolder);
+                    var restoreFilePath = targetFile.Replace(backupFolderPath, activationFolder);
 
                     //もしアクティベーションファイルが削除されていたら、そのアクティベーションファイルは戻さない            
                     //アップデート認証中に消えてしまったファイル＝ユーザが気づいて消したファイル
@@ -242,7 +242,7 @@ namespace LicenseSettingTool.ViewModels
         /// </summary>
         /// <param name="productLicenseInfo"></param>
         /// <returns></returns>
-        private bool DeleteBuckupDirectory(ProductLicenseInfo productLicenseInfo)
+        private bool DeleteBackupDirectory(ProductLicenseInfo productLicenseInfo)
         {
             try
             {
