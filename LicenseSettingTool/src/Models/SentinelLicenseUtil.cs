@@ -176,7 +176,7 @@ namespace LicenseSettingTool.Models
         {
             string LicenseFilePath = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, AppSetting.LicenseFileName));
             byte[] buffer;
-            byte[] RevokeTicketPath;
+            byte[] revocationTicket;
             using (var stream = new FileStream(permissionTicketPath, FileMode.Open, FileAccess.Read))
             {
                 var length = stream.Length;
@@ -188,7 +188,7 @@ namespace LicenseSettingTool.Models
             try
             {
                 LicensingManager.Instance.Initialize("no-net", LicenseFilePath);
-                RevokeTicketPath = LicensingManager.Instance.InstallPermissionTicket(buffer);
+                revocationTicket = LicensingManager.Instance.InstallPermissionTicket(buffer);
             }
             catch (LicensingException ex)
             {
@@ -202,7 +202,7 @@ namespace LicenseSettingTool.Models
             }
             using (var stream = new FileStream(revocationTicketPath, FileMode.Create))
             {
-                await stream.WriteAsync(RevokeTicketPath, 0, RevokeTicketPath.Length);
+                await stream.WriteAsync(revocationTicket, 0, revocationTicket.Length);
             }
         }
     }

@@ -116,15 +116,15 @@ namespace LicenseSettingTool.ViewModels
         /// </summary>
         public EDeploymentType DeploymentType
         {
-            get => _authenticationType;
+            get => _deploymentType;
             set
             {
-                if (_authenticationType == value)
+                if (_deploymentType == value)
                 {
                     return;
                 }
 
-                _authenticationType = value;
+                _deploymentType = value;
                 RaisePropertyChanged(() => DeploymentType);
             }
         }
@@ -223,7 +223,7 @@ namespace LicenseSettingTool.ViewModels
         /// <summary>
         /// デプロイ方式を格納
         /// </summary>
-        private EDeploymentType _authenticationType = EDeploymentType.Cloud;
+        private EDeploymentType _deploymentType = EDeploymentType.Cloud;
 
         /// <summary>
         /// ライセンスファイル名（フルパス）を格納
