@@ -155,7 +155,7 @@ namespace LicenseSettingTool.Models
         {
             // The lease is returned through an SCP file and license file in the tool's own folder,
             // not in the product folders.
-            string LicenseFilePath = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, AppSetting.LicenseFileName));
+            string licenseFilePath = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, AppSetting.LicenseFileName));
             string scpFilePath = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, scpFileName));
             // One cancel per distinct customer ID. The SCP file is rewritten for each customer so
             // the manager picks up that customer.
@@ -164,7 +164,7 @@ namespace LicenseSettingTool.Models
                 SaveSCPFile(scpFilePath, ypsAddress, proxySetting, activationSetting, customerID);
                 try
                 {
-                    LicensingManager.Instance.Initialize("no-net", LicenseFilePath);
+                    LicensingManager.Instance.Initialize("no-net", licenseFilePath);
                     await LicensingManager.Instance.CancelLeaseAsync();
                 }
                 catch (LicensingException ex)

@@ -174,7 +174,7 @@ namespace LicenseSettingTool.Models
         /// </summary>
         public async static Task RevokeAsync(string permissionTicketPath, string revocationTicketPath)
         {
-            string LicenseFilePath = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, AppSetting.LicenseFileName));
+            string licenseFilePath = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, AppSetting.LicenseFileName));
             byte[] buffer;
             byte[] revocationTicket;
             using (var stream = new FileStream(permissionTicketPath, FileMode.Open, FileAccess.Read))
@@ -187,7 +187,7 @@ namespace LicenseSettingTool.Models
             }
             try
             {
-                LicensingManager.Instance.Initialize("no-net", LicenseFilePath);
+                LicensingManager.Instance.Initialize("no-net", licenseFilePath);
                 revocationTicket = LicensingManager.Instance.InstallPermissionTicket(buffer);
             }
             catch (LicensingException ex)
