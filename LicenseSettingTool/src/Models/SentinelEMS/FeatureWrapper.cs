@@ -24,7 +24,7 @@ namespace LicenseSettingTool.Models.SentinelEMS
         public EDeploymentType DeploymentType { get; private set; }
 
         /// <summary> ライセンス種別 </summary>
-        public ELicenseType LicenseType { get; private set; } = (ELicenseType)1;
+        public ELicenseType LicenseType { get; private set; } = ELicenseType.Original;
 
         /// <summary> ライセンスの最大利用可能数 </summary>
         public int Quantity { get; private set; }
