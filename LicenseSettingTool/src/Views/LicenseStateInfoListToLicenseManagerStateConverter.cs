@@ -36,8 +36,7 @@ namespace LicenseSettingTool.Views
                     sb.AppendLine();
                 }
 
-                var licenseManagerState = feature.LicenseManagerState;
-                switch (licenseManagerState)
+                switch (feature.LicenseManagerState)
                 {
                     case ELicenseManagerState.IsNotLocked:
                         sb.Append(Properties.Resources.LicenseStateInfoListToLicenseManagerStateConverter_NotSet);
