@@ -93,14 +93,14 @@ namespace LicenseManagerTool.ViewModels
             }
         }
 
-        private DeploymentType _authenticationType = DeploymentType.Cloud;
+        private DeploymentType _deploymentType = DeploymentType.Cloud;
         public DeploymentType DeploymentType
         {
-            get => _authenticationType;
+            get => _deploymentType;
             set
             {
-                if (_authenticationType == value) return;
-                _authenticationType = value;
+                if (_deploymentType == value) return;
+                _deploymentType = value;
                 RaisePropertyChanged(() => DeploymentType);
             }
         }
